@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Linq;
+using System.Web;
 
 namespace CampusGiveLessonsCommon
 {
@@ -24,9 +25,9 @@ namespace CampusGiveLessonsCommon
         public static string AccessMsg(string param1, string param2, string param3)
         {
             string jsonstr = "{";
-            jsonstr += "\"param1\":\"" + param1 + "\"";
-            jsonstr += ",\"param2\":\"" + param2 + "\"";
-            jsonstr += ",\"param3\":\"" + param3 + "\"";
+            jsonstr += "\"param1\":\"" + HttpUtility.JavaScriptStringEncode(param1) + "\"";
+            jsonstr += ",\"param2\":\"" + HttpUtility.JavaScriptStringEncode(param2) + "\"";
+            jsonstr += ",\"param3\":\"" + HttpUtility.JavaScriptStringEncode(param3) + "\"";
             jsonstr += "}";
 
             return jsonstr;

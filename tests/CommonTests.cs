@@ -11,6 +11,7 @@ namespace CampusGiveLessonsCommon
         public void AccessMsgBuildsRequestText()
         {
             Assert.Equal("{\"param1\":\"1001\",\"param2\":\"2026\",\"param3\":\"x\"}", Common.AccessMsg("1001", "2026", "x"));
+            Assert.Equal("{\"param1\":\"a\\\"b\",\"param2\":\"c\\\\\",\"param3\":\"d\\ne\"}", Common.AccessMsg("a\"b", "c\\", "d\ne"));
         }
 
         [Fact]
