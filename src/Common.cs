@@ -48,10 +48,10 @@ namespace CampusGiveLessonsCommon
                 if (dtmsg.Rows[i][columnname].ToString().Length > 0)
                 {
 
-                    string strapi = dtmsg.Rows[i][columnname].ToString();
-                    if (!strlist.Contains(strapi))
+                    string strvalue = dtmsg.Rows[i][columnname].ToString();
+                    if (!strlist.Contains(strvalue))
                     {
-                        strlist.Add(strapi);
+                        strlist.Add(strvalue);
                     }
 
                 }
