@@ -35,20 +35,18 @@ namespace CampusGiveLessonsCommon
 
                 // 发送POST数据请求服务器  
                 //获取返回结果  
+                using (WebResponse wr = request.GetResponse())
                 {
-                    using (WebResponse wr = request.GetResponse())
+                    if (wr != null)
                     {
-                        if (wr != null)
-                        {
    
-                            using (Stream myResponseStream = wr.GetResponseStream())
+                        using (Stream myResponseStream = wr.GetResponseStream())
+                        {
+                            using (StreamReader myStreamReader = new StreamReader(myResponseStream, Encoding.UTF8))
                             {
-                                using (StreamReader myStreamReader = new StreamReader(myResponseStream, Encoding.UTF8))
-                                {
-                                    sRet = myStreamReader.ReadToEnd();
-                                }
-                                               
+                                sRet = myStreamReader.ReadToEnd();
                             }
+                                           
                         }
                     }
                 }
